@@ -215,7 +215,10 @@ namespace Altavex.Pxc.Pxcwt1xn
     {
         static void Main(string[] args)
         {
-            Console.BufferWidth = 150;
+            if (OperatingSystem.IsWindows())
+            {
+                Console.BufferWidth = 150;
+            }
             using (MinhaTela tela = new MinhaTela(@"C:\soft\pxc\data\Pxcz01da.mdb"))
             {
                 tela.Executar();
