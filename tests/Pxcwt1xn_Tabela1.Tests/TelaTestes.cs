@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using Microsoft.Data.Sqlite;
+using Altavex.Pxc.Pxcoiexn.BD;
 using Xunit;
 
 namespace Altavex.Pxc.Pxcwt1xn.Testes
@@ -18,12 +18,9 @@ namespace Altavex.Pxc.Pxcwt1xn.Testes
 
         private void Gravar(String sql)
         {
-            using (SqliteConnection c = new SqliteConnection("Data Source=" + caminho))
+            using (Conexao c = new Conexao(caminho))
             {
-                c.Open();
-                SqliteCommand comando = c.CreateCommand();
-                comando.CommandText = sql;
-                comando.ExecuteNonQuery();
+                c.Comando(sql).ExecuteNonQuery();
             }
         }
 
