@@ -64,7 +64,7 @@ namespace Altavex.Pxc.Pxcst1xn
             Retorno<int> r = new Retorno<int>();
             try
             {
-                r.Dados = conexao.Comando(sql, t.Codigo.Conteudo, t.Data.Conteudo, t.Texto.Conteudo, t.Valor.Conteudo).ExecuteNonQuery();
+                r.Dados = conexao.Comando(sql, Valor(t.Codigo), Valor(t.Data), Valor(t.Texto), Valor(t.Valor)).ExecuteNonQuery();
                 r.Ok = r.Dados > 0;
                 r.Mensagem = r.Ok ? "Tabela1 " + feito + "." : "Nenhum tabela1 com o código " + t.Codigo + ".";
             }
@@ -73,6 +73,11 @@ namespace Altavex.Pxc.Pxcst1xn
                 r.Mensagem = e.Message;
             }
             return r;
+        }
+
+        private static Object Valor<T>(Campo<T> campo)
+        {
+            return campo != null && campo.TemConteudo && campo.Conteudo != null ? campo.Conteudo : DBNull.Value;
         }
 
         private static Campo<T> Ler<T>(SqliteDataReader leitor, int i)

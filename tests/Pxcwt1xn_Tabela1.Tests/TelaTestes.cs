@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using Altavex.Pxc.Pxcbtoxn;
 using Altavex.Pxc.Pxcoiexn.BD;
+using Altavex.Pxc.Pxcst1xn;
 using Xunit;
 
 namespace Altavex.Pxc.Pxcwt1xn.Testes
@@ -48,6 +50,11 @@ namespace Altavex.Pxc.Pxcwt1xn.Testes
             String tela = Executar("2\n2\n2025-03-04\nsegundo\n2.5\n" + Listar);
             Assert.Contains("Tabela1 incluído.", tela);
             Assert.Matches(@"2 2 +\| .+ \| segundo +\| 2\.5", tela);
+            using (Conexao c = new Conexao(caminho))
+            {
+                Assert.True(new RNTabela1(c).Incluir(new TOTabela1 { Codigo = 3, Data = new Campo<DateTime>(), Texto = (String)null }).Ok);
+            }
+            Assert.Matches(@"(?m)^  3 3 +\| +\| +\| +$", Executar(Listar));
         }
 
         [Fact]
