@@ -17,7 +17,7 @@ namespace Altavex.Pxc.Pxcoiexn.BD
             comando.CommandText = sql;
             for (int i = 0; i < valores.Length; i++)
             {
-                comando.Parameters.AddWithValue("@p" + i, valores[i]);
+                comando.Parameters.AddWithValue("@p" + i, valores[i] ?? DBNull.Value);
             }
             return comando;
         }
