@@ -77,7 +77,7 @@ namespace Altavex.Pxc.Pxcst1xn
 
         private static Object Valor<T>(Campo<T> campo)
         {
-            return campo != null && campo.TemConteudo ? campo.Conteudo : DBNull.Value;
+            return campo != null && campo.TemConteudo ? campo.Conteudo : null;
         }
 
         private static Campo<T> Ler<T>(SqliteDataReader leitor, int i)
