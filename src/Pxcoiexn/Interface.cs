@@ -118,8 +118,4 @@ namespace Altavex.Pxc.Pxcoiexn.Interface
     {
         public List<String> Celulas { get; } = new List<String>();
     }
-
-    public class Formatador
-    {
-    }
 }

@@ -79,7 +79,6 @@ namespace Altavex.Pxc.Pxcwt1xn
         private TOTabela1 ImprimeLista(string titulo, List<TOTabela1> listaTabela1s, Boolean paginacao)
         {
             int selecionado = -1;
-            Formatador f = new Formatador();
 
             CabecalhoLista[] cabecalhos = new CabecalhoLista[]{
                 new CabecalhoLista("CODIGO"),
