@@ -54,7 +54,7 @@ namespace Altavex.Pxc.Pxcwt1xn
                 }
                 else
                 {
-                    Console.WriteLine(r.Mensagem.ToString());
+                    Console.WriteLine(r.Mensagem);
                 }
             }
             catch (Exception e)
@@ -162,7 +162,7 @@ namespace Altavex.Pxc.Pxcwt1xn
                     }
                     else
                     {
-                        Console.WriteLine(r1.Mensagem.ToString());
+                        Console.WriteLine(r1.Mensagem);
                     }
                 }
             }
@@ -196,7 +196,7 @@ namespace Altavex.Pxc.Pxcwt1xn
                         }
                         else
                         {
-                            Console.WriteLine(r1.Mensagem.ToString());
+                            Console.WriteLine(r1.Mensagem);
                         }
                         Console.ReadKey();
                     }
